@@ -143,12 +143,13 @@ namespace IMGManager
 
         /// <summary>
         /// Returns the full path of entryName inside folder, or null when it resolves elsewhere, as
-        /// with ".." parts or a rooted name. The trailing backslash keeps a sibling such as
-        /// "C:\temp2" from matching "C:\temp".
+        /// with ".." parts or a rooted name. The trailing separator keeps a sibling such as
+        /// "C:\temp2" from matching "C:\temp". GetFullPath writes the platform's separator ('/'
+        /// under Mono), so the prefix ends with that one.
         /// </summary>
         private static string entryPath(string folder, string entryName)
         {
-            string baseFull = Path.GetFullPath(folder).TrimEnd('\\') + "\\";
+            string baseFull = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             string full = Path.GetFullPath(Path.Combine(baseFull, entryName));
 
             if (!full.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase))
@@ -469,7 +470,9 @@ namespace IMGManager
             short shiftstate = GetAsyncKeyState(Keys.ShiftKey);
             short ctrlstate = GetAsyncKeyState(Keys.ControlKey);
 
-            if (ctrlstate == 0 && shiftstate == 0 && alreadyselected)
+            // Only while the left button is held: Mono raises a MouseMove with no button
+            // right after each click.
+            if (ctrlstate == 0 && shiftstate == 0 && alreadyselected && e.Button == MouseButtons.Left)
             {
                 // Cleared so that one press starts only one drag.
                 alreadyselected = false;
@@ -1311,10 +1314,11 @@ namespace IMGManager
         {
             int totalfiles = dataGridView1.SelectedRows.Count;
 
-            // Removing a bound grid row also removes its row from files_DT, so the counts below
-            // already exclude the deleted entries.
+            // Removing a row from files_DT also removes its bound grid row (Mono's grid does not
+            // remove the table row the other way round), so the counts below already exclude the
+            // deleted entries.
             foreach (DataGridViewRow row in dataGridView1.SelectedRows) // removing grid rows
-                dataGridView1.Rows.Remove(row);
+                files_DT.Rows.Remove(((DataRowView)row.DataBoundItem).Row);
 
 
             BinaryWriter restspacebw = new BinaryWriter(new FileStream(label2.Text, FileMode.Open));
@@ -1786,15 +1790,6 @@ namespace IMGManager
             // 
             // contextMenuStrip1
             // 
-            this.contextMenuStrip1.Items.AddRange(new ToolStripItem[] {
-            this.deleteSelectedFilesToolStripMenuItem,
-            this.renametoolStripMenuItem,
-            this.replaceToolStripMenuItem,
-            this.toolStripMenuItem3,
-            this.importToolStripMenuItem,
-            this.exportToolStripMenuItem1,
-            this.toolStripMenuItem4,
-            this.selectAllToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new Size(210, 148);
             // 
@@ -1853,6 +1848,17 @@ namespace IMGManager
             this.selectAllToolStripMenuItem.Size = new Size(209, 22);
             this.selectAllToolStripMenuItem.Text = "Select All";
             this.selectAllToolStripMenuItem.Click += new EventHandler(this.selectAllToolStripMenuItem_Click);
+            // Added after their ShortcutKeys are set: Mono registers a context menu item's shortcut
+            // only when the item is added with it.
+            this.contextMenuStrip1.Items.AddRange(new ToolStripItem[] {
+            this.deleteSelectedFilesToolStripMenuItem,
+            this.renametoolStripMenuItem,
+            this.replaceToolStripMenuItem,
+            this.toolStripMenuItem3,
+            this.importToolStripMenuItem,
+            this.exportToolStripMenuItem1,
+            this.toolStripMenuItem4,
+            this.selectAllToolStripMenuItem});
             // 
             // menuStrip1
             // 
@@ -2353,6 +2359,7 @@ namespace IMGManager
             this.dataGridView1.AllowUserToAddRows = false;
             this.dataGridView1.AllowUserToDeleteRows = false;
             this.dataGridView1.AllowUserToResizeRows = false;
+            this.dataGridView1.AllowDrop = true;
             this.dataGridView1.BackgroundColor = Color.White;
             this.dataGridView1.BorderStyle = BorderStyle.Fixed3D;
             this.dataGridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
