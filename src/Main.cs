@@ -160,8 +160,9 @@ namespace IMGManager
 
         /// <summary>
         /// Keeps files with a supported extension that still fit below the 4294967295-byte archive
-        /// limit. Each accepted file's rounded size counts toward the next check. Paths are
-        /// lowercased, so names added later are lowercase too.
+        /// limit. Each accepted file's rounded size counts toward the next check. Extensions are
+        /// checked on a lowercased copy; the paths are kept as given, since file names are
+        /// case-sensitive off Windows.
         /// </summary>
         private ArrayList validateFileNames(string[] data)
         {
@@ -183,7 +184,7 @@ namespace IMGManager
                 if (fileName.EndsWith(".col") || fileName.EndsWith(".dff") ||
                     fileName.EndsWith(".ifp") || fileName.EndsWith(".ipl") || fileName.EndsWith(".txd"))
                 {
-                    FileInfo file = new FileInfo(fileName);
+                    FileInfo file = new FileInfo(data[i]);
 
                     int tmp_fileSize = roundTo2048byte((int)file.Length);
 
@@ -200,7 +201,7 @@ namespace IMGManager
                             // uint plus int in the check above is evaluated as long, so it cannot
                             // wrap before the comparison.
                             uselessSpaceOffset += (uint)tmp_fileSize;
-                            validFileNames.Add(fileName);
+                            validFileNames.Add(data[i]);
                         }
                     }
                 }
@@ -1438,7 +1439,7 @@ namespace IMGManager
 
                 readyFileToIMG.CopyTo(readyFileToIMG_Rounded, 0);
 
-                string tmp_nameforList = ValidateFileName(Path.GetFileName(newfilePaths[i]));
+                string tmp_nameforList = ValidateFileName(Path.GetFileName(newfilePaths[i]).ToLower());
 
                 // The entry is written before the data while restspacebw still points at the
                 // data's start.

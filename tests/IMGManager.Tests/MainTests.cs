@@ -73,7 +73,9 @@ namespace IMGManager.Tests
         {
             string img = Archive(("a.dff", Data("a", 5000)));
 
-            Call("addFiles", (object)new[] { FileWith("new.txd", Data("n", 3000)), FileWith("notes.txt", Data("t", 10)) });
+            // File names are case-sensitive here: the files are read from the path as given, and the
+            // entry is named in lowercase.
+            Call("addFiles", (object)new[] { FileWith("New.txd", Data("n", 3000)), FileWith("notes.txt", Data("t", 10)) });
 
             var entries = Read(img);
             Assert.Equal(new[] { "a.dff", "new.txd" }, entries.Select(e => e.name));
@@ -435,7 +437,7 @@ namespace IMGManager.Tests
 
         private string FileWith(string name, byte[] data)
         {
-            string path = Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "files")).FullName, name);
+            string path = Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "Files")).FullName, name);
             File.WriteAllBytes(path, data);
             return path;
         }
