@@ -252,6 +252,9 @@ namespace IMGManager
             onRebuildArchiveToolStripMenuItem.Checked = Properties.Settings.Default.OnRebuild;
 
             process_M.EnableRaisingEvents = true;
+            // Exited is raised on the form's thread, so the update prompt blocks the form like any
+            // other dialog and no other archive can be opened before it is answered.
+            process_M.SynchronizingObject = this;
             process_M.Exited += new EventHandler(exited_event);
 
             SkinOb.LoadSkinFromFile(Application.StartupPath + "\\IMGManager.dll");
@@ -297,10 +300,11 @@ namespace IMGManager
             #region Removing Image Lock
 
             // process_forceKilled makes the exit handler skip the write-back and only delete the
-            // temp file.
+            // temp file. The handler then runs on its own thread, as the form is going away.
             if (processIsRunning)
             {
                 process_forceKilled = true;
+                process_M.SynchronizingObject = null;
                 process_M.Kill();
             }
 
@@ -385,11 +389,11 @@ namespace IMGManager
 
                         ////// opening defualt internal editor
 
-                        if (tmp_toolName == "Default")
+                        if (tmp_toolName == "Default" || tmp_toolName == "")
                         {
-                            // The setting value "Default" selects the built-in editor, shown
-                            // modally. processIsRunning stays false because nothing keeps running
-                            // afterwards.
+                            // The setting value "Default", or none for an .ipl, selects the
+                            // built-in editor, shown modally. processIsRunning stays false
+                            // because nothing keeps running afterwards.
                             CbinEditor bin = new CbinEditor();
                             
                             bin.textBox1.Lines = BinIPLDE_Encytor.decryptBinaryIPL(process_filePath);
@@ -410,7 +414,18 @@ namespace IMGManager
 
                         else
                         {
-                            process_M.Start();
+                            // A tool that cannot be started, such as one moved since it was
+                            // chosen, leaves no temp copy behind.
+                            try
+                            {
+                                process_M.Start();
+                            }
+                            catch (Win32Exception)
+                            {
+                                File.Delete(process_filePath);
+                                MessageBox.Show("Cannot start '" + tmp_toolName + "'.", XproductName);
+                                return;
+                            }
                             // While set, import, delete, rename, replace and rebuild refuse to
                             // run.
                             processIsRunning = true;
@@ -893,7 +908,8 @@ namespace IMGManager
                 {
                     dataGridView1.ClearSelection();
 
-                    string[] filePaths = Directory.GetFiles(fb.SelectedPath);
+                    // Only files that import accepts, so no entry is removed without coming back.
+                    string[] filePaths = (string[])validateFileNames(Directory.GetFiles(fb.SelectedPath)).ToArray(typeof(string));
                     ArrayList maychedfilepath = new ArrayList();
                     string nomatched = "";
 
@@ -951,9 +967,9 @@ namespace IMGManager
         }
 
         /// <summary>
-        /// Process.Exited has no synchronizing object here, so this can run off the UI thread;
-        /// updateDetails marshals its grid changes for that reason. With Auto Update checked, the
-        /// edit is written back without asking. The temp file is deleted in every case.
+        /// Runs on the form's thread, as process_M's synchronizing object is the form. With Auto
+        /// Update checked, the edit is written back without asking. The temp file is deleted in
+        /// every case.
         /// </summary>
         private void exited_event(object sender, EventArgs e)
         {
@@ -1282,8 +1298,8 @@ namespace IMGManager
         }
         
         /// <summary>
-        /// Applies a replaced entry to files_DT and the offset labels. When called from the
-        /// editor's exit handler, it marshals onto the grid's thread first.
+        /// Applies a replaced entry to files_DT and the offset labels. When called off the grid's
+        /// thread, it marshals onto that thread first.
         /// </summary>
         private void updateDetails(string tmp_nameforList, uint tmp_offsetforList, int tmp_sizeforList, int offsetFoundOn, bool IsnewFileSizeBigger)
         {
@@ -1298,8 +1314,9 @@ namespace IMGManager
                 files_DT.Rows[offsetFoundOn][1] = tmp_offsetforList;
                 files_DT.Rows[offsetFoundOn][2] = tmp_sizeforList + " KB";
 
-                // An appended entry now ends the file, so later appends start after it.
-                if (IsnewFileSizeBigger || offsetFoundOn == (files_DT.Rows.Count - 1) )
+                // An appended entry now ends the file, so later appends start after it. So does
+                // the entry that ended it before, whatever its row.
+                if (IsnewFileSizeBigger || tmp_offsetforList == Convert.ToUInt32(lastOffsetSize_LBL.Text.Split('/')[0]))
                     lastOffsetSize_LBL.Text = tmp_offsetforList + "/" + tmp_sizeforList;
 
                 if (files_DT.Rows.Count == 1) // Single file in the archive, first & last file are the same.
@@ -1369,8 +1386,13 @@ namespace IMGManager
             // Strikeout marks the useless space figure as stale until the archive is reopened.
             uselessSpace_LBL.Font = strikeoutFont;
 
-            firstOffsetSize_LBL.Text = firstofsset + "/" + firstsize;
-            lastOffsetSize_LBL.Text = lastofsset + "/" + lastsize;
+            // With no entry left (Bulk Replace of every entry), the labels keep the old offsets,
+            // so the data imported next goes after the old data, not over the header.
+            if (files_DT.Rows.Count != 0)
+            {
+                firstOffsetSize_LBL.Text = firstofsset + "/" + firstsize;
+                lastOffsetSize_LBL.Text = lastofsset + "/" + lastsize;
+            }
         }
         
         /// <summary>
@@ -1401,6 +1423,14 @@ namespace IMGManager
                 filesRequireinRebuild = roundTo2048byte(validFiles.Count * 32);
                 
                 rebuildArchiveToolStripMenuItem_Click(null, null);
+
+                // An empty archive is not rebuilt, so its data moves past the room that the new
+                // entries' directory needs, and the free slots are counted up to there.
+                if (files_DT.Rows.Count == 0)
+                {
+                    lastOffsetSize_LBL.Text = roundTo2048byte(8 + validFiles.Count * 32) + "/0";
+                    filesCanBeAdd_LBL.Text = ((roundTo2048byte(8 + validFiles.Count * 32) - 8) / 32).ToString("0000");
+                }
             }
 
             string[] newfilePaths =  (string[])validFiles.ToArray(typeof(string));
@@ -1522,33 +1552,41 @@ namespace IMGManager
             totalFilesWillAdd_LBL.Text = totalfiles.ToString("0000");
             progressBar1.Step = 1000000 / totalfiles;
 
-            for (int i = 0; i < totalfiles; i++)
+            // The reader is closed even when an output file cannot be created, so the archive
+            // is not left open.
+            try
             {
-                string fileName = dataGridView1.SelectedRows[i].Cells[0].Value.ToString();
-                uint offset = Convert.ToUInt32(dataGridView1.SelectedRows[i].Cells[1].Value.ToString());
-                int size = (int)Convert.ToUInt32(dataGridView1.SelectedRows[i].Cells[2].Value.ToString().Replace(" KB", "")) / 2 * 2048;
-
-                string outPath = entryPath(filePath, fileName);
-
-                if (outPath == null)
+                for (int i = 0; i < totalfiles; i++)
                 {
-                    MessageBox.Show("Cannot export '" + fileName + "'", XproductName);
-                    continue;
+                    string fileName = dataGridView1.SelectedRows[i].Cells[0].Value.ToString();
+                    uint offset = Convert.ToUInt32(dataGridView1.SelectedRows[i].Cells[1].Value.ToString());
+                    int size = (int)Convert.ToUInt32(dataGridView1.SelectedRows[i].Cells[2].Value.ToString().Replace(" KB", "")) / 2 * 2048;
+
+                    string outPath = entryPath(filePath, fileName);
+
+                    if (outPath == null)
+                    {
+                        MessageBox.Show("Cannot export '" + fileName + "'", XproductName);
+                        continue;
+                    }
+
+                    FileStream RD = new FileStream(outPath, FileMode.Create);
+
+                    RD.Write(extractBytes(fileName, offset, size), 0, size);
+
+                    RD.Flush();
+                    RD.Close();
+
+                    filesAdded_LBL.Text = (i + 1).ToString("0000");
+                    Application.DoEvents();
+                    progressBar1.PerformStep();
                 }
-
-                FileStream RD = new FileStream(outPath, FileMode.Create);
-
-                RD.Write(extractBytes(fileName, offset, size), 0, size);
-
-                RD.Flush();
-                RD.Close();
-
-                filesAdded_LBL.Text = (i + 1).ToString("0000");
-                Application.DoEvents();
-                progressBar1.PerformStep();
+            }
+            finally
+            {
+                IMG_Reader.Close();
             }
             
-            IMG_Reader.Close();
             timer1.Enabled = false;
             groupBox1.Visible = false;
 

@@ -16,6 +16,7 @@ namespace IMGManager
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Mutex Guardian;
+            bool ownsGuardian = false;
             try
             {
                 // Opening succeeds only if another instance created the mutex, which means the
@@ -26,12 +27,13 @@ namespace IMGManager
             {
                 Guardian = null;
             }
+            // Owns the mutex for the whole run, so later launches see it and stop. A launch that
+            // created it just after another one's check does not own it, and stops as well.
             if (Guardian == null)
+                Guardian = new Mutex(true, "IMG MANAGER", out ownsGuardian);
+
+            if (ownsGuardian)
             {
-
-                // Owns the mutex for the whole run, so later launches see it and stop.
-                Guardian = new Mutex(true, "IMG MANAGER");
-
                 SkinCrafter.Init();
                 Application.Run(new Main());
                 SkinCrafter.Terminate();

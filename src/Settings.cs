@@ -6,8 +6,8 @@ namespace IMGManager
 
     /// <summary>
     /// Tools Association: the tool that the double-click edit runs for each extension, kept in
-    /// the path_ settings. For .ipl the value "Default" selects the built-in editor. Only the
-    /// Save button writes the settings; closing otherwise keeps the old values.
+    /// the path_ settings. For .ipl the value "Default", or none, selects the built-in editor.
+    /// Only the Save button writes the settings; closing otherwise keeps the old values.
     /// </summary>
     public class Settings : Form
     {

@@ -107,6 +107,18 @@ namespace IMGManager.Tests
             Assert.Equal("new.col", entries[63].name);
             Assert.Equal(Padded(Data("c", 100)), entries[63].data);
             Assert.Equal("0063", Label("filesCanBeAdd_LBL"));
+
+            // An empty archive has nothing to rebuild: with a directory of 64 entries, which ends
+            // past byte 2048, the data starts at 4096.
+            img = Archive();
+            Answer(Press("OK"));
+            Call("addFiles", (object)Enumerable.Range(0, 64).Select(i => FileWith("f" + i + ".dff", Data("f" + i, 10))).ToArray());
+
+            entries = Read(img);
+            Assert.Equal(64, entries.Count);
+            Assert.Equal(4096, entries[0].offset);
+            Assert.Equal(Padded(Data("f0", 10)), entries[0].data);
+            Assert.Equal("0063", Label("filesCanBeAdd_LBL"));
         }
 
         [Fact]
@@ -213,23 +225,52 @@ namespace IMGManager.Tests
 
             Assert.Equal("Invalid file 'b.txt'", messages.Single());
             Assert.Equal(Padded(Data("y", 4000)), Read(img)[1].data);
+
+            // The appended entry still ends the file after the last row is replaced in place, so
+            // an import goes after it.
+            img = Archive(("a.dff", Data("a", 100)), ("b.txd", Data("b", 100)), ("c.col", Data("c", 100)));
+            Call("ReplaceFile", FileWith("b.txd", Data("y", 4000)), 4096u, 2048);
+            Call("ReplaceFile", FileWith("c.col", Data("z", 100)), 6144u, 2048);
+            Call("addFiles", (object)new[] { FileWith("d.ifp", Data("d", 10)) });
+
+            entries = Read(img);
+            Assert.Equal(Padded(Data("y", 4000)), entries[1].data);
+            Assert.Equal(8192 + 4096, entries[3].offset);
         }
 
         [Fact]
         public void BulkReplaceReplacesTheEntriesNamedLikeTheFolderFilesAndListsTheOthers()
         {
-            string img = Archive(("a.dff", Data("a", 10)), ("b.txd", Data("b", 10)), ("c.col", Data("c", 10)));
+            // An entry of a type that import refuses stays as it is.
+            string img = Archive(("a.dff", Data("a", 10)), ("b.txd", Data("b", 10)), ("c.col", Data("c", 10)), ("d.scm", Data("d", 10)));
             string folder = Directory.CreateDirectory(Path.Combine(dir, "bulk")).FullName;
             File.WriteAllBytes(Path.Combine(folder, "b.txd"), Data("n", 3000));
             File.WriteAllBytes(Path.Combine(folder, "zz.dff"), Data("z", 10));
+            File.WriteAllBytes(Path.Combine(folder, "d.scm"), Data("s", 10));
 
             Answer(Press("Yes"), ChooseFolder(folder), Press("OK"), Press("Yes"));
             Click("bulkreplaceToolStripMenuItem_Click");
 
             Assert.EndsWith("\nzz.dff", messages[1]);
             var entries = Read(img);
-            Assert.Equal(new[] { "a.dff", "c.col", "b.txd" }, entries.Select(e => e.name));
-            Assert.Equal(Padded(Data("n", 3000)), entries[2].data);
+            Assert.Equal(new[] { "a.dff", "c.col", "d.scm", "b.txd" }, entries.Select(e => e.name));
+            Assert.Equal(Padded(Data("n", 3000)), entries[3].data);
+
+            // A folder that matches every entry: the new data goes after the old, not over the
+            // header.
+            img = Archive(("a.dff", Data("a", 10)), ("b.txd", Data("b", 10)));
+            File.Delete(Path.Combine(folder, "zz.dff"));
+            File.Delete(Path.Combine(folder, "d.scm"));
+            File.WriteAllBytes(Path.Combine(folder, "a.dff"), Data("m", 10));
+
+            Answer(Press("Yes"), ChooseFolder(folder));
+            Click("bulkreplaceToolStripMenuItem_Click");
+
+            entries = Read(img).OrderBy(e => e.name).ToList();
+            Assert.Equal(new[] { "a.dff", "b.txd" }, entries.Select(e => e.name));
+            Assert.True(entries.All(e => e.offset >= 6144));
+            Assert.Equal(Padded(Data("m", 10)), entries[0].data);
+            Assert.Equal(Padded(Data("n", 3000)), entries[1].data);
         }
 
         [Fact]
@@ -283,10 +324,26 @@ namespace IMGManager.Tests
 
             Assert.Equal(Padded(Encoding.ASCII.GetBytes("EDITED")), Read(img)[0].data);
 
+            // Without Auto Update the prompt is asked on the form's thread, so it blocks the form.
+            Field<CheckBox>("checkBox1").Checked = false;
+            bool onFormThread = false;
+            Answer(dialog => { onFormThread = !dialog.InvokeRequired; Press("No")(dialog); });
+            DoubleClick();
+            for (DateTime end = DateTime.Now.AddSeconds(20); Field<bool>("processIsRunning") && DateTime.Now < end; Thread.Sleep(10))
+                Application.DoEvents();
+            Assert.True(onFormThread);
+
+            // A tool that is gone is reported, and the temp copy removed.
+            UserSettings.Default.path_dff = tool + ".moved";
+            Answer(Press("OK"));
+            DoubleClick();
+            Assert.Equal("Cannot start '" + tool + ".moved'.", messages.Last());
+            Assert.False(File.Exists(Path.Combine(Application.StartupPath, "temp", "a.dff")));
+
             Select(1);
             Answer(Press("OK"));
             DoubleClick();
-            Assert.Equal("No tool is associated with this extention.", messages.Single());
+            Assert.Equal("No tool is associated with this extention.", messages.Last());
         }
 
         [Fact]
@@ -314,7 +371,8 @@ namespace IMGManager.Tests
             Assert.Equal(9.25f, BitConverter.ToSingle(entry, 76));
             Assert.Equal(ipl.Skip(80), entry.Skip(80).Take(ipl.Length - 80));
 
-            // Closing without Update leaves the entry as it was.
+            // Closing without Update leaves the entry as it was. No tool path opens the editor too.
+            UserSettings.Default.path_ipl = "";
             Answer(dialog => { ((CbinEditor)dialog).textBox1.Text = ""; dialog.Close(); });
             DoubleClick();
             Assert.Equal(entry, Read(img)[1].data);
