@@ -269,7 +269,7 @@ namespace IMGManager
 
             if (Properties.Settings.Default.isFirstTime)
             {
-                MessageBox.Show("Please select the required tools' paths.", XproductName);
+                MessageBox.Show(MessageBoxStrings.selectToolsPath, XproductName);
                 toolsAssociationToolStripMenuItem_Click(null, null);
                 Properties.Settings.Default.isFirstTime = false;
                 Properties.Settings.Default.Save();
@@ -325,7 +325,7 @@ namespace IMGManager
             if (e.Button == MouseButtons.Left && dataGridView1.SelectedRows.Count != 0)
             {
                 if (dataGridView1.SelectedRows.Count > 1)
-                    MessageBox.Show("Only single file can be edit.", XproductName);
+                    MessageBox.Show(MessageBoxStrings.singleFileCanBeEdit, XproductName);
                 else
                 {
                     if (!processIsRunning)
@@ -352,7 +352,7 @@ namespace IMGManager
 
                         if (tmp_toolName == "" && !fileName.ToLower().EndsWith(".ipl"))
                         {
-                            MessageBox.Show("No tool is associated with this extention.", XproductName);
+                            MessageBox.Show(MessageBoxStrings.NoToolAssociated, XproductName);
                             return;
                         }
 
@@ -431,7 +431,7 @@ namespace IMGManager
                             processIsRunning = true;
                         }
                     }
-                    else MessageBox.Show("A file is being edit already.", XproductName);
+                    else MessageBox.Show(MessageBoxStrings.editingInPRogress, XproductName);
                 }
             }
         }
@@ -444,7 +444,7 @@ namespace IMGManager
         private void dataGridView1_DragDrop(object sender, DragEventArgs e)
         {
             if ( processIsRunning)
-                MessageBox.Show("Cannot perform this task, until the editing finish.", XproductName);
+                MessageBox.Show(MessageBoxStrings.cannotRun, XproductName);
             else
                 addFiles(   (string[])e.Data.GetData(DataFormats.FileDrop)     );
         }
@@ -552,7 +552,7 @@ namespace IMGManager
         private void addToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (processIsRunning)
-                MessageBox.Show("Cannot perform this task, until the editing finish.", XproductName);
+                MessageBox.Show(MessageBoxStrings.cannotRun, XproductName);
             else
             {
                 OpenFileDialog ofd = new OpenFileDialog();
@@ -577,13 +577,13 @@ namespace IMGManager
         private void rebuildArchiveToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (processIsRunning)
-                MessageBox.Show("Cannot perform this task, until the editing finish.", XproductName);
+                MessageBox.Show(MessageBoxStrings.cannotRun, XproductName);
             else
             {
                 // A null sender marks the auto rebuild started from addFiles, which skips the
                 // confirmation.
                 if (label2.Text != "" && files_DT.Rows.Count != 0 &&
-                    (sender == null || MessageBox.Show("Do you want to rebuild the archive ?", XproductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    (sender == null || MessageBox.Show(MessageBoxStrings.startRebuild, XproductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     )
                 {
                     DateTime stop_watch = DateTime.Now;
@@ -663,7 +663,7 @@ namespace IMGManager
                     TimeSpan elapsedSpan = DateTime.Now - stop_watch;
 
                     if (Properties.Settings.Default.OnRebuild)
-                        MessageBox.Show("Rebuild finished successfully in " + elapsedSpan.Minutes + ":" + elapsedSpan.Seconds +
+                        MessageBox.Show(MessageBoxStrings.rebuildCompleted + " in " + elapsedSpan.Minutes + ":" + elapsedSpan.Seconds +
                             ":" + elapsedSpan.Milliseconds, XproductName);
 
                     
@@ -713,14 +713,14 @@ namespace IMGManager
                 return;
 
             if (processIsRunning)
-                MessageBox.Show("Cannot perform this task, until the editing finish.", XproductName);
+                MessageBox.Show(MessageBoxStrings.cannotRun, XproductName);
             else
             {
                 if ((dataGridView1.Rows.Count == 1) || (dataGridView1.SelectedRows.Count == dataGridView1.Rows.Count))
-                    MessageBox.Show("Cannot delete last file.", XproductName);
+                    MessageBox.Show(MessageBoxStrings.cannotDelete, XproductName);
                 else
                 {
-                    string mbody = "Do you want to delete all #N# selected file(s) ?";
+                    string mbody = MessageBoxStrings.deleteAllselectedFile;
 
                     if (MessageBox.Show(mbody.Replace("#N#", dataGridView1.SelectedRows.Count.ToString()), XproductName,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -734,11 +734,11 @@ namespace IMGManager
             if (dataGridView1.SelectedRows.Count != 0)
             {
                 if (processIsRunning)
-                    MessageBox.Show("Cannot perform this task, until the editing finish.", XproductName);
+                    MessageBox.Show(MessageBoxStrings.cannotRun, XproductName);
                 else
                 {
                     if (dataGridView1.SelectedRows.Count > 1)
-                        MessageBox.Show("Only single file can be replace.", XproductName);
+                        MessageBox.Show(MessageBoxStrings.singleFileCanBeReplace, XproductName);
                     else
                     {
                         OpenFileDialog ofd = new OpenFileDialog();
@@ -794,11 +794,11 @@ namespace IMGManager
             if (dataGridView1.SelectedRows.Count != 0)
             {
                 if (processIsRunning)
-                    MessageBox.Show("Cannot perform this task, until the editing finish.", XproductName);
+                    MessageBox.Show(MessageBoxStrings.cannotRun, XproductName);
                 else
                 {
                     if (dataGridView1.SelectedRows.Count > 1)
-                        MessageBox.Show("Only single file can be rename.", XproductName);
+                        MessageBox.Show(MessageBoxStrings.singleFileCanBeRename, XproductName);
                     else
                     {
                         // searchsize holds the entry's starting sector, used to find its directory
@@ -864,7 +864,7 @@ namespace IMGManager
             k = k.CreateSubKey("command");
             k.SetValue("", "\"" + Application.ExecutablePath + "\" \"%1\"");
 
-            MessageBox.Show("'.img' files associated.", XproductName);
+            MessageBox.Show(MessageBoxStrings.fileAssociated, XproductName);
         }
        
         private void reNewToolStripMenuItem_Click(object sender, EventArgs e)
@@ -897,7 +897,7 @@ namespace IMGManager
                 return;
 
             if (processIsRunning)
-                MessageBox.Show("Cannot perform this task, until the editing finish.", XproductName);
+                MessageBox.Show(MessageBoxStrings.cannotRun, XproductName);
             else
             {
                 FolderBrowserDialog fb = new FolderBrowserDialog();
@@ -973,7 +973,7 @@ namespace IMGManager
         /// </summary>
         private void exited_event(object sender, EventArgs e)
         {
-            if (!process_forceKilled && (checkBox1.Checked || (MessageBox.Show("Do you want to update the file ?", XproductName, MessageBoxButtons.YesNo,
+            if (!process_forceKilled && (checkBox1.Checked || (MessageBox.Show(MessageBoxStrings.wantToUpdateTheFile, XproductName, MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question) == DialogResult.Yes)))
                 ReplaceFile(process_filePath, process_offset, process_size);
 
@@ -1226,7 +1226,7 @@ namespace IMGManager
                 {
                     bw.Close();
                     br.Close();
-                    MessageBox.Show("File is too big, cannot replace.", XproductName);
+                    MessageBox.Show(MessageBoxStrings.toobigCannotReplace, XproductName);
                     return;
                 }
 
@@ -1236,7 +1236,7 @@ namespace IMGManager
                 {
                     bw.Close();
                     br.Close();
-                    MessageBox.Show("Archive dont have enough space to add file.", XproductName);
+                    MessageBox.Show(MessageBoxStrings.notHaveEnoughSpace, XproductName);
                     return;
                 }
 
@@ -1408,7 +1408,7 @@ namespace IMGManager
 
             if (validFiles.Count == 0)
             {
-                MessageBox.Show("All selected files were invalid.", XproductName);
+                MessageBox.Show(MessageBoxStrings.allFilesInvalid, XproductName);
                 return;
             }
 
@@ -1498,7 +1498,7 @@ namespace IMGManager
             TimeSpan elapsedSpan = DateTime.Now - stop_watch;
 
             if (Properties.Settings.Default.OnImport)
-                MessageBox.Show(newfilePaths.Length + " file(s) imported successfully in " + elapsedSpan.Minutes + ":" + elapsedSpan.Seconds +
+                MessageBox.Show(newfilePaths.Length + MessageBoxStrings.importCompleted + " in " + elapsedSpan.Minutes + ":" + elapsedSpan.Seconds +
                     ":" + elapsedSpan.Milliseconds, XproductName);
             
             lastOffsetSize_LBL.Text = files_DT.Rows[files_DT.Rows.Count - 1][1].ToString() + "/" + files_DT.Rows[files_DT.Rows.Count - 1][2].ToString().Replace(" KB", "");
@@ -1593,7 +1593,7 @@ namespace IMGManager
             TimeSpan elapsedSpan = DateTime.Now - stop_watch;
 
             if (Properties.Settings.Default.OnExport)
-                MessageBox.Show(totalfiles + " file(s) exported successfully in " + elapsedSpan.Minutes + ":" + elapsedSpan.Seconds +
+                MessageBox.Show(totalfiles + MessageBoxStrings.exportCompleted + " in " + elapsedSpan.Minutes + ":" + elapsedSpan.Seconds +
                     ":" + elapsedSpan.Milliseconds, XproductName);
         }
 
