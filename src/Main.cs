@@ -26,7 +26,7 @@ namespace IMGManager
         /// <summary>
         /// Sector size of the archive; entry offsets and sizes are whole multiples of it.
         /// </summary>
-        private const short PaddingSize = 2048;
+        private const int PaddingSize = 2048;
         private const string Status_Export = "Export Status";
         private const string Status_Import = "Import Status";
         private const string Status_Rebuild = "Rebuild Status";
@@ -102,14 +102,12 @@ namespace IMGManager
         /// </summary>
         private int roundTo2048byte(int value)
         {
-            int value_T = value;
-
             int bytes = 0;
             
-            while (value_T > 0)
+            while (value > 0)
             {
                 bytes += PaddingSize;
-                value_T -= PaddingSize;
+                value -= PaddingSize;
             }
 
             return bytes;
@@ -175,7 +173,7 @@ namespace IMGManager
 
             offsetlastSize = lastOffsetSize_LBL.Text.Split('/');
             // End of the last entry's data in bytes, from the "offset/KB" label.
-            uselessSpaceOffset = Convert.ToUInt32(offsetlastSize[0]) + (Convert.ToUInt32(offsetlastSize[1]) / 2 * 2048);
+            uselessSpaceOffset = Convert.ToUInt32(offsetlastSize[0]) + (Convert.ToUInt32(offsetlastSize[1]) / 2 * PaddingSize);
 
             for (int i = 0; i < data.Length; i++)
             {
@@ -194,7 +192,7 @@ namespace IMGManager
                     {
                         //// Checking useless space ( + file size ) less than max archive size --> 4294967295 ( bytes )
 
-                        if ((uselessSpaceOffset + tmp_fileSize) > 4294967295)
+                        if ((uselessSpaceOffset + tmp_fileSize) > uint.MaxValue)
                             MessageBox.Show("Archive dont have enough space to add '" + fileName + "'", XproductName);
                         else
                         {
@@ -366,7 +364,7 @@ namespace IMGManager
 
                         process_offset = Convert.ToUInt32(dataGridView1.SelectedRows[0].Cells[1].Value.ToString());
                         // KB / 2 * 2048 gives bytes: "6 KB" is 6144.
-                        process_size = (int)Convert.ToUInt32(dataGridView1.SelectedRows[0].Cells[2].Value.ToString().Replace(" KB", "")) / 2 * 2048;
+                        process_size = (int)Convert.ToUInt32(dataGridView1.SelectedRows[0].Cells[2].Value.ToString().Replace(" KB", "")) / 2 * PaddingSize;
                         process_filePath = tmp_filePath;
 
                         // extractBytes reads through IMG_Reader, so it is opened around the call
@@ -528,8 +526,8 @@ namespace IMGManager
                 // zero bytes.
                 BinaryWriter bw = new BinaryWriter(new FileStream(sfd.FileName, FileMode.Create));
 
-                bw.Write(Convert.ToInt32(844252502));
-                bw.Write(Convert.ToInt32(0));
+                bw.Write(844252502);
+                bw.Write(0);
 
                 bw.Write(new byte[2040]);
 
@@ -609,7 +607,7 @@ namespace IMGManager
                     int totalfilesrequired = files_DT.Rows.Count;
 
                     // Total files
-                    totalstartbw.Write(Convert.ToInt32(844252502));
+                    totalstartbw.Write(844252502);
                     totalstartbw.Write(totalfilesrequired);
 
                     // Data starts after the header and directory, rounded up to a whole 2048-byte
@@ -640,7 +638,7 @@ namespace IMGManager
                         // 3 sectors.
                         int size = Convert.ToInt32(files_DT.Rows[i][2].ToString().Replace(" KB", "")) / 2;
 
-                        restspacebw.Write(extractBytes(label2.Text, offset_Ex, size * 2048));
+                        restspacebw.Write(extractBytes(label2.Text, offset_Ex, size * PaddingSize));
 
 
                         totalstartbw.Write(offset / 1024);
@@ -680,7 +678,7 @@ namespace IMGManager
 
                     // From here on a rebuild keeps one spare 2048-byte block after the directory,
                     // unless addFiles sets a larger value first.
-                    filesRequireinRebuild = 2048;
+                    filesRequireinRebuild = PaddingSize;
                 }
             }
         }
@@ -720,9 +718,7 @@ namespace IMGManager
                     MessageBox.Show(MessageBoxStrings.cannotDelete, XproductName);
                 else
                 {
-                    string mbody = MessageBoxStrings.deleteAllselectedFile;
-
-                    if (MessageBox.Show(mbody.Replace("#N#", dataGridView1.SelectedRows.Count.ToString()), XproductName,
+                    if (MessageBox.Show(MessageBoxStrings.deleteAllselectedFile.Replace("#N#", dataGridView1.SelectedRows.Count.ToString()), XproductName,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         deleteFiles();
                 }
@@ -747,7 +743,7 @@ namespace IMGManager
                         {
                             ReplaceFile(ofd.FileName,
                                 Convert.ToUInt32(dataGridView1.SelectedRows[0].Cells[1].Value.ToString()),
-                                (int)Convert.ToUInt32(dataGridView1.SelectedRows[0].Cells[2].Value.ToString().Replace(" KB", "")) / 2 * 2048);
+                                (int)Convert.ToUInt32(dataGridView1.SelectedRows[0].Cells[2].Value.ToString().Replace(" KB", "")) / 2 * PaddingSize);
                         }
                     }
                 }
@@ -803,7 +799,7 @@ namespace IMGManager
                     {
                         // searchsize holds the entry's starting sector, used to find its directory
                         // entry.
-                        uint searchsize = Convert.ToUInt32(dataGridView1.SelectedRows[0].Cells[1].Value.ToString()) / 2048;
+                        uint searchsize = Convert.ToUInt32(dataGridView1.SelectedRows[0].Cells[1].Value.ToString()) / PaddingSize;
                         
                         Misc M = new Misc();
 
@@ -1061,14 +1057,14 @@ namespace IMGManager
                 // at byte 2048, where the first new entry's data goes.
                 if (totalfiles == 0) // if the img file is empty ( 0 files )
                 {
-                    firstofsset = 2048;
-                    lastofsset = 2048;
+                    firstofsset = PaddingSize;
+                    lastofsset = PaddingSize;
                 }
 
                 for (uint i = 0; i < totalfiles; i++)
                 {
                     // Sectors times 2048 give bytes: sector 2 starts at 4096.
-                    uint tmp_offsetforSearchingUseless = br.ReadUInt32() * 1024 * 2;
+                    uint tmp_offsetforSearchingUseless = br.ReadUInt32() * PaddingSize;
 
                     // Sectors times 2 give KB, because a sector is 2 KB.
                     int tmp_rawSizeforSearchingUseless = br.ReadInt32() * 2;
@@ -1096,7 +1092,7 @@ namespace IMGManager
                     // The name field is 24 bytes; the name ends at the first null byte.
 
                     for (byte j = 0; j < 24; j++)
-                        tmp_nameforList += ((char)br.ReadByte()).ToString();
+                        tmp_nameforList += (char)br.ReadByte();
 
                     DataRow DR = files_DT.NewRow();
 
@@ -1217,8 +1213,8 @@ namespace IMGManager
                 // End of the last entry's data, read from the "offset/KB" label as in addFiles.
                 // uint plus int is evaluated as long in the check below, so the sum cannot wrap
                 // before the comparison.
-                newfile_offset = (uint)(Convert.ToUInt32(lastOffset[0]) + 
-                    (Convert.ToUInt32(lastOffset[1]) / 2 * 2048));
+                newfile_offset = Convert.ToUInt32(lastOffset[0]) + 
+                    (Convert.ToUInt32(lastOffset[1]) / 2 * PaddingSize);
 
                 //// Checking file size less than int.MaxValue ( Bytes )
 
@@ -1232,7 +1228,7 @@ namespace IMGManager
 
                 //// Checking useless space ( + file size ) less than max archive size --> 4294967295 ( bytes )
 
-                if ((newfile_offset + newfile_rawsize) > 4294967295)
+                if ((newfile_offset + newfile_rawsize) > uint.MaxValue)
                 {
                     bw.Close();
                     br.Close();
@@ -1256,7 +1252,7 @@ namespace IMGManager
             br.BaseStream.Position = 8;
 
             // Entries are found by their starting sector, which differs for each entry.
-            uint searchsize = old_offset / 2048;
+            uint searchsize = old_offset / PaddingSize;
 
             // Row i matches directory entry i because every writer keeps table order and directory
             // order the same.
@@ -1265,14 +1261,14 @@ namespace IMGManager
                 if (br.ReadUInt32() == searchsize)
                 {
                     uint rel_offset = searchsize;
-                    int rel_size = newfile_rawsize / 2048;
+                    int rel_size = newfile_rawsize / PaddingSize;
 
                     if (newfile_rawsize > old_size)
                     {
                         // Steps back over the offset just read to overwrite it with the new
                         // sector. Otherwise the writer starts just after it, at the size field.
                         bw.BaseStream.Position = br.BaseStream.Position - 4;
-                        rel_offset = newfile_offset / 2048;
+                        rel_offset = newfile_offset / PaddingSize;
                         bw.Write(rel_offset);
                     }
                     else
@@ -1285,7 +1281,7 @@ namespace IMGManager
 
                     // The size goes back as KB: a 5000-byte file rounds to 6144 bytes, 3 sectors,
                     // "6 KB".
-                    updateDetails(tmp_nameforList, rel_offset * 2048, rel_size * 2, i, (newfile_rawsize > old_size));
+                    updateDetails(tmp_nameforList, rel_offset * PaddingSize, rel_size * 2, i, (newfile_rawsize > old_size));
 
                     break;
                 }
@@ -1370,7 +1366,7 @@ namespace IMGManager
                 }
 
                 // Bytes / 2048 and KB / 2 both give sectors.
-                restspacebw.Write((uint)(tmp_offsetforSearchingUseless / 2048));
+                restspacebw.Write(tmp_offsetforSearchingUseless / PaddingSize);
                 restspacebw.Write((uint)tmp_rawSizeforSearchingUseless / 2);
                 restspacebw.Write(stringTo24bytes(files_DT.Rows[i][0].ToString()));
             }
@@ -1473,8 +1469,8 @@ namespace IMGManager
 
                 // The entry is written before the data while restspacebw still points at the
                 // data's start.
-                totalstartbw.Write((uint)(restspacebw.BaseStream.Position / 2048));
-                totalstartbw.Write((uint)(readyFileToIMG_Rounded.Length / 2048));
+                totalstartbw.Write((uint)(restspacebw.BaseStream.Position / PaddingSize));
+                totalstartbw.Write((uint)(readyFileToIMG_Rounded.Length / PaddingSize));
                 totalstartbw.Write(stringTo24bytes(tmp_nameforList));
 
                 DataRow DR = files_DT.NewRow();
@@ -1560,7 +1556,7 @@ namespace IMGManager
                 {
                     string fileName = dataGridView1.SelectedRows[i].Cells[0].Value.ToString();
                     uint offset = Convert.ToUInt32(dataGridView1.SelectedRows[i].Cells[1].Value.ToString());
-                    int size = (int)Convert.ToUInt32(dataGridView1.SelectedRows[i].Cells[2].Value.ToString().Replace(" KB", "")) / 2 * 2048;
+                    int size = (int)Convert.ToUInt32(dataGridView1.SelectedRows[i].Cells[2].Value.ToString().Replace(" KB", "")) / 2 * PaddingSize;
 
                     string outPath = entryPath(filePath, fileName);
 
