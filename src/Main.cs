@@ -131,7 +131,7 @@ namespace IMGManager
         /// Cuts a name longer than 24 characters to its first 20 plus its last 4, which keeps a
         /// four-character extension. A 30-character name loses characters 20 to 25.
         /// </summary>
-        private string ValidateFileName(string data)
+        private string shortenTo24chars(string data)
         {
             if (data.Length > 24)
                 return data.Remove(20, data.Length - 24);
@@ -797,9 +797,8 @@ namespace IMGManager
                         MessageBox.Show(MessageBoxStrings.singleFileCanBeRename, XproductName);
                     else
                     {
-                        // searchsize holds the entry's starting sector, used to find its directory
-                        // entry.
-                        uint searchsize = Convert.ToUInt32(dataGridView1.SelectedRows[0].Cells[1].Value.ToString()) / PaddingSize;
+                        // The entry's starting sector finds its directory entry.
+                        uint searchSector = Convert.ToUInt32(dataGridView1.SelectedRows[0].Cells[1].Value.ToString()) / PaddingSize;
                         
                         Misc M = new Misc();
 
@@ -824,7 +823,7 @@ namespace IMGManager
                             {
                                 // A non-matching entry skips its size and name, 28 bytes, to reach
                                 // the next offset.
-                                if (br.ReadUInt32() == searchsize)
+                                if (br.ReadUInt32() == searchSector)
                                 {
                                     // Skips the 4-byte size field to reach the name.
                                     bw.BaseStream.Position = br.BaseStream.Position + 4;
@@ -906,7 +905,7 @@ namespace IMGManager
 
                     // Only files that import accepts, so no entry is removed without coming back.
                     string[] filePaths = (string[])validateFileNames(Directory.GetFiles(fb.SelectedPath)).ToArray(typeof(string));
-                    ArrayList maychedfilepath = new ArrayList();
+                    ArrayList matchedFilePaths = new ArrayList();
                     string nomatched = "";
 
                     for (int i = 0; i < filePaths.Length; i++)
@@ -925,7 +924,7 @@ namespace IMGManager
 
                                 found = true;
                                           
-                                maychedfilepath.Add(filePaths[i]);
+                                matchedFilePaths.Add(filePaths[i]);
                             }
                         }
 
@@ -946,7 +945,7 @@ namespace IMGManager
 
                     // Delete runs first so the freed directory slots are available to addFiles.
                     deleteFiles();
-                    addFiles((string[])maychedfilepath.ToArray(typeof(string)));                    
+                    addFiles((string[])matchedFilePaths.ToArray(typeof(string)));                    
                 }
             }                      
         }
@@ -1047,18 +1046,18 @@ namespace IMGManager
 
                 long datastarts = 8 + (totalfiles * 32);
 
-                uint firstofsset = 0;
+                uint firstOffset = 0;
                 int firstsize = 0;
 
-                uint lastofsset = 0;
+                uint lastOffset = 0;
                 int lastsize = 0;
 
                 // An empty archive has no entries to measure, so first and last offsets both point
                 // at byte 2048, where the first new entry's data goes.
                 if (totalfiles == 0) // if the img file is empty ( 0 files )
                 {
-                    firstofsset = PaddingSize;
-                    lastofsset = PaddingSize;
+                    firstOffset = PaddingSize;
+                    lastOffset = PaddingSize;
                 }
 
                 for (uint i = 0; i < totalfiles; i++)
@@ -1071,15 +1070,15 @@ namespace IMGManager
 
                     // Tracks the lowest offset; the free directory slots below are measured up to
                     // it.
-                    if (tmp_offsetforSearchingUseless < firstofsset || i == 0)
+                    if (tmp_offsetforSearchingUseless < firstOffset || i == 0)
                     {
-                        firstofsset = tmp_offsetforSearchingUseless;
+                        firstOffset = tmp_offsetforSearchingUseless;
                         firstsize = tmp_rawSizeforSearchingUseless;
                     }
 
-                    if (tmp_offsetforSearchingUseless > lastofsset)
+                    if (tmp_offsetforSearchingUseless > lastOffset)
                     {
-                        lastofsset = tmp_offsetforSearchingUseless;
+                        lastOffset = tmp_offsetforSearchingUseless;
                         lastsize = tmp_rawSizeforSearchingUseless;
                     }
 
@@ -1108,7 +1107,7 @@ namespace IMGManager
                 // Free directory slots are the bytes between the end of the directory and the
                 // first entry's data, divided by 32. With the first data at 2048 and 10 entries,
                 // (2048 - 328) / 32 = 53.
-                filesCanBeAdd_LBL.Text = ((firstofsset - br.BaseStream.Position) / 32).ToString("0000");
+                filesCanBeAdd_LBL.Text = ((firstOffset - br.BaseStream.Position) / 32).ToString("0000");
 
                 label2.Text = filePath;
 
@@ -1130,8 +1129,8 @@ namespace IMGManager
                     }
                 }
 
-                firstOffsetSize_LBL.Text = firstofsset + "/" + firstsize;
-                lastOffsetSize_LBL.Text = lastofsset + "/" + lastsize;
+                firstOffsetSize_LBL.Text = firstOffset + "/" + firstsize;
+                lastOffsetSize_LBL.Text = lastOffset + "/" + lastsize;
 
 
                 if (tmp_fileInfo.Length > 1048576)
@@ -1252,15 +1251,15 @@ namespace IMGManager
             br.BaseStream.Position = 8;
 
             // Entries are found by their starting sector, which differs for each entry.
-            uint searchsize = old_offset / PaddingSize;
+            uint searchSector = old_offset / PaddingSize;
 
             // Row i matches directory entry i because every writer keeps table order and directory
             // order the same.
             for (int i = 0; i < files_DT.Rows.Count; i++)
             {
-                if (br.ReadUInt32() == searchsize)
+                if (br.ReadUInt32() == searchSector)
                 {
-                    uint rel_offset = searchsize;
+                    uint rel_offset = searchSector;
                     int rel_size = newfile_rawsize / PaddingSize;
 
                     if (newfile_rawsize > old_size)
@@ -1274,7 +1273,7 @@ namespace IMGManager
                     else
                         bw.BaseStream.Position = br.BaseStream.Position;
 
-                    string tmp_nameforList = ValidateFileName(Path.GetFileName(filePath));
+                    string tmp_nameforList = shortenTo24chars(Path.GetFileName(filePath));
 
                     bw.Write(rel_size);
                     bw.Write(stringTo24bytes(tmp_nameforList));
@@ -1342,10 +1341,10 @@ namespace IMGManager
             restspacebw.BaseStream.Position = 4;
             restspacebw.Write(files_DT.Rows.Count);
 
-            uint firstofsset = 0;
+            uint firstOffset = 0;
             int firstsize = 0;
 
-            uint lastofsset = 0;
+            uint lastOffset = 0;
             int lastsize = 0;
 
             for (int i = 0; i < files_DT.Rows.Count; i++)
@@ -1353,15 +1352,15 @@ namespace IMGManager
                 uint tmp_offsetforSearchingUseless = Convert.ToUInt32(files_DT.Rows[i][1].ToString());
                 int tmp_rawSizeforSearchingUseless =  Convert.ToInt32(files_DT.Rows[i][2].ToString().Replace(" KB", "")); 
 
-                if (tmp_offsetforSearchingUseless < firstofsset || i == 0)
+                if (tmp_offsetforSearchingUseless < firstOffset || i == 0)
                 {
-                    firstofsset = tmp_offsetforSearchingUseless;
+                    firstOffset = tmp_offsetforSearchingUseless;
                     firstsize = tmp_rawSizeforSearchingUseless;
                 }
 
-                if (tmp_offsetforSearchingUseless > lastofsset)
+                if (tmp_offsetforSearchingUseless > lastOffset)
                 {
-                    lastofsset = tmp_offsetforSearchingUseless;
+                    lastOffset = tmp_offsetforSearchingUseless;
                     lastsize = tmp_rawSizeforSearchingUseless;
                 }
 
@@ -1386,8 +1385,8 @@ namespace IMGManager
             // so the data imported next goes after the old data, not over the header.
             if (files_DT.Rows.Count != 0)
             {
-                firstOffsetSize_LBL.Text = firstofsset + "/" + firstsize;
-                lastOffsetSize_LBL.Text = lastofsset + "/" + lastsize;
+                firstOffsetSize_LBL.Text = firstOffset + "/" + firstsize;
+                lastOffsetSize_LBL.Text = lastOffset + "/" + lastsize;
             }
         }
         
@@ -1465,7 +1464,7 @@ namespace IMGManager
 
                 readyFileToIMG.CopyTo(readyFileToIMG_Rounded, 0);
 
-                string tmp_nameforList = ValidateFileName(Path.GetFileName(newfilePaths[i]).ToLower());
+                string tmp_nameforList = shortenTo24chars(Path.GetFileName(newfilePaths[i]).ToLower());
 
                 // The entry is written before the data while restspacebw still points at the
                 // data's start.
