@@ -394,7 +394,7 @@ namespace IMGManager
                             // because nothing keeps running afterwards.
                             CbinEditor bin = new CbinEditor();
                             
-                            bin.textBox1.Lines = BinIPLDE_Encytor.decryptBinaryIPL(process_filePath);
+                            bin.textBox1.Lines = BinaryIPLConverter.readLines(process_filePath);
 
                             SkinOb.IncludeWnd(bin.Handle.ToInt32(), true);
 
@@ -402,7 +402,7 @@ namespace IMGManager
                             
                             if (bin.ShowDialog() == DialogResult.OK) // update button
                             {
-                                BinIPLDE_Encytor.encryptBinaryIPL(process_filePath, bin.textBox1.Lines);
+                                BinaryIPLConverter.writeLines(process_filePath, bin.textBox1.Lines);
                                 ReplaceFile(process_filePath, process_offset, process_size);
                             }
 

@@ -382,16 +382,16 @@ namespace IMGManager.Tests
         public void TheIplConverterWritesWhatItReadsByteForByteAndKeepsATextIplAsText()
         {
             string binary = FileWith("b.ipl", BinaryIpl());
-            BinIPLDE_Encytor.encryptBinaryIPL(binary, BinIPLDE_Encytor.decryptBinaryIPL(binary));
+            BinaryIPLConverter.writeLines(binary, BinaryIPLConverter.readLines(binary));
             byte[] written = File.ReadAllBytes(binary);
-            BinIPLDE_Encytor.encryptBinaryIPL(binary, BinIPLDE_Encytor.decryptBinaryIPL(binary));
+            BinaryIPLConverter.writeLines(binary, BinaryIPLConverter.readLines(binary));
             Assert.Equal(BinaryIpl(), written);
             Assert.Equal(written, File.ReadAllBytes(binary));
 
             string text = FileWith("t.ipl", Encoding.ASCII.GetBytes("inst\n1, tree, 0, 1, 2, 3, 0, 0, 0, 1, -1\nend\0\0\0"));
-            string[] lines = BinIPLDE_Encytor.decryptBinaryIPL(text);
+            string[] lines = BinaryIPLConverter.readLines(text);
             Assert.Equal(new[] { "inst", "1, tree, 0, 1, 2, 3, 0, 0, 0, 1, -1", "end" }, lines);
-            BinIPLDE_Encytor.encryptBinaryIPL(text, lines);
+            BinaryIPLConverter.writeLines(text, lines);
             Assert.Equal(lines, File.ReadAllLines(text));
         }
 

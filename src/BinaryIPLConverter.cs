@@ -12,7 +12,7 @@ namespace IMGManager
     /// parked cars, little-endian. It holds no model name, so the text shows "dummy" there. A
     /// file that does not start with "bnry" is a text IPL and stays text.
     /// </summary>
-    public static class BinIPLDE_Encytor
+    public static class BinaryIPLConverter
     {
         private const int HeaderSize = 76;
         private const int InstanceSize = 40;
@@ -20,7 +20,7 @@ namespace IMGManager
 
         private static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
 
-        public static string[] decryptBinaryIPL(string filePath)
+        public static string[] readLines(string filePath)
         {
             byte[] data = File.ReadAllBytes(filePath);
 
@@ -60,7 +60,7 @@ namespace IMGManager
         /// Writes the lines over filePath: as binary IPL when the file there is binary, else as
         /// they are. Blank lines and the model name field are ignored.
         /// </summary>
-        public static void encryptBinaryIPL(string filePath, string[] lines)
+        public static void writeLines(string filePath, string[] lines)
         {
             if (!isBinary(File.ReadAllBytes(filePath)))
             {
